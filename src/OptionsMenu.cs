@@ -1,0 +1,163 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class OptionsMenu : MonoBehaviour
+{
+    public GameObject optionsMenu;
+    public GameObject mainMenu;
+
+    public Dropdown quality;
+    public Dropdown aa;
+    public Dropdown refreshRate;
+    public Dropdown screenResolution;
+
+    public Toggle tripleBuffering;
+    public Toggle anisotropicFiltering;
+    public Toggle fullscreen;
+
+    public Button apply;
+    public Button back;
+
+    public int height;
+    public int width;
+    public int refreshRateValue;
+
+    public Slider sens;
+
+    public GameController ctrl;
+
+    /// <summary>
+    /// This matches OptionsMainMenu and adds mouse sensitivity. The GameController is taken from
+    /// the main camera, which must carry one.
+    /// </summary>
+    void Start()
+    {
+        apply.onClick.AddListener(ApplySettings);
+        back.onClick.AddListener(ReturnToMenu);
+
+        width = Screen.width;
+        height = Screen.height;
+
+        quality.value = QualitySettings.GetQualityLevel();
+        aa.value = QualitySettings.antiAliasing;
+        fullscreen.isOn = Screen.fullScreen;
+        if (QualitySettings.maxQueuedFrames > 0)
+        {
+            tripleBuffering.enabled = true;
+        }
+        else
+        {
+            tripleBuffering.enabled = false;
+        }
+
+        ctrl = Camera.main.GetComponent<GameController>();
+        // The slider starts from the X sensitivity, and applying writes its one value to both
+        // axes.
+        sens.value = ctrl.mouseLookScript.sensitivityX;
+    }
+
+    void Update()
+    {
+    }
+
+    void ApplySettings()
+    {
+        //quality
+        QualitySettings.SetQualityLevel(quality.value);
+
+        //AA
+        QualitySettings.antiAliasing = aa.value;
+
+        //anisotropicFiltering
+        if (anisotropicFiltering.isOn)
+        {
+            QualitySettings.anisotropicFiltering = AnisotropicFiltering.Enable;
+        }
+        else
+        {
+            QualitySettings.anisotropicFiltering = AnisotropicFiltering.Disable;
+        }
+
+        //triple buffering
+        if (tripleBuffering.isOn)
+        {
+            QualitySettings.maxQueuedFrames = 3;
+        }
+        else
+        {
+            QualitySettings.maxQueuedFrames = 0;
+        }
+
+        //refresh rate
+        if (refreshRate.value == 0)
+        {
+            refreshRateValue = 60;
+        }
+        else if (refreshRate.value == 1)
+        {
+            refreshRateValue = 75;
+        }
+        else if (refreshRate.value == 2)
+        {
+            refreshRateValue = 120;
+        }
+
+        //screen resolution
+        if (screenResolution.value == 0)
+        {
+            width = 640;
+            height = 480;
+        }
+        else if (screenResolution.value == 1)
+        {
+            width = 800;
+            height = 600;
+        }
+        else if (screenResolution.value == 2)
+        {
+            width = 1024;
+            height = 768;
+        }
+        else if (screenResolution.value == 3)
+        {
+            width = 1280;
+            height = 1024;
+        }
+        else if (screenResolution.value == 4)
+        {
+            width = 1366;
+            height = 768;
+        }
+        else if (screenResolution.value == 5)
+        {
+            width = 1280;
+            height = 720;
+        }
+        else if (screenResolution.value == 6)
+        {
+            width = 1920;
+            height = 1080;
+        }
+        else if (screenResolution.value == 7)
+        {
+            width = 2560;
+            height = 1440;
+        }
+
+        Screen.SetResolution(width, height, fullscreen.isOn, refreshRateValue);
+
+        //sensitivity
+        ctrl.mouseLookScript.sensitivityX = sens.value;
+        ctrl.mouseLookScript.sensitivityY = sens.value;
+    }
+
+    /// <summary>
+    /// Going back hides the options and reopens the in-game menu through the controller, not
+    /// through a main menu object.
+    /// </summary>
+    void ReturnToMenu()
+    {
+        optionsMenu.SetActive(false);
+        ctrl.ToggleInGameMenu();
+    }
+}
