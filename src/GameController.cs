@@ -374,9 +374,9 @@ public class GameController : MonoBehaviour {
 
     void OnGUI() {
         if (textToShow != string.Empty) {
-            // GUI rects measure y from the top but mousePosition measures from the bottom, so this
-            // box is mirrored vertically against the cursor.
-            GUI.Box(new Rect(Input.mousePosition.x, Input.mousePosition.y, 300, 30), textToShow);
+            // GUI rects measure y from the top but mousePosition measures from the bottom, so y is
+            // flipped to put the box at the cursor.
+            GUI.Box(new Rect(Input.mousePosition.x, Screen.height - Input.mousePosition.y, 300, 30), textToShow);
         }
 
         //disable or show player info and cursor depending on whether paused

@@ -40,14 +40,13 @@ public class OptionsMainMenu : MonoBehaviour
         // lines up if the options list matches those counts.
         aa.value = QualitySettings.antiAliasing;
         fullscreen.isOn = Screen.fullScreen;
-        // This changes the toggle component's enabled flag, not isOn. ApplySettings reads isOn.
         if (QualitySettings.maxQueuedFrames > 0)
         {
-            tripleBuffering.enabled = true;
+            tripleBuffering.isOn = true;
         }
         else
         {
-            tripleBuffering.enabled = false;
+            tripleBuffering.isOn = false;
         }
     }
 

@@ -43,11 +43,11 @@ public class OptionsMenu : MonoBehaviour
         fullscreen.isOn = Screen.fullScreen;
         if (QualitySettings.maxQueuedFrames > 0)
         {
-            tripleBuffering.enabled = true;
+            tripleBuffering.isOn = true;
         }
         else
         {
-            tripleBuffering.enabled = false;
+            tripleBuffering.isOn = false;
         }
 
         ctrl = Camera.main.GetComponent<GameController>();

@@ -24,11 +24,11 @@ public class Shop : MonoBehaviour {
     public Text inShopMoneyDisplay;
     public Text[] categoryDisplay;
     public Text[] priceDiplay;
+    public int[] shownItems;
 
     void Start () {
         ctrl        = Camera.main.GetComponent<GameController>();
-        // Each button passes its own index, so button j buys itemsInShop[start + j]; that mapping
-        // only holds when no category filter skipped items before it.
+        // Each button passes its own index, and buys the item that ConstructShop put on it.
         shopButtons[0].GetComponent<Button>().onClick.AddListener(delegate { shopButtonPressed(0); });
         shopButtons[1].GetComponent<Button>().onClick.AddListener(delegate { shopButtonPressed(1); });
         shopButtons[2].GetComponent<Button>().onClick.AddListener(delegate { shopButtonPressed(2); });
@@ -53,10 +53,10 @@ public class Shop : MonoBehaviour {
     }
 
     void Update () {
-        // The "#.##" format drops leading and trailing zeros, so 0.5 shows as "$ .5" and zero
-        // shows as "$ " with no digits.
-        moneyDisplay.text = "$ " + playerMoney.ToString("#.##");
-        inShopMoneyDisplay.text = "$ " + playerMoney.ToString("#.##");
+        // The "0.##" format keeps the leading zero and drops trailing zeros, so 0.5 shows as
+        // "$ 0.5" and zero as "$ 0".
+        moneyDisplay.text = "$ " + playerMoney.ToString("0.##");
+        inShopMoneyDisplay.text = "$ " + playerMoney.ToString("0.##");
     }
 
     /// <summary>
@@ -80,12 +80,14 @@ public class Shop : MonoBehaviour {
             button.GetComponentInChildren<Text>().text = "Empty";
         }
         int j = 0;
+        shownItems = new int[shopButtons.Length];
         // j counts filled buttons, so the loop stops once every button holds an item even if more
         // items match.
         for (int i = start; i < itemsInShop.Length && j < shopButtons.Length; i++)
         {
             if (type == string.Empty || itemsInShop[i].GetComponent<ComponentPC>().category == type)
             {
+                shownItems[j] = i;
                 shopButtons[j++].GetComponentInChildren<Text>().text = itemsInShop[i].GetComponent<ComponentPC>().Name;
                 categoryDisplay[j - 1].text = itemsInShop[i].GetComponent<ComponentPC>().category;
                 // categoryDisplay and priceDiplay must be at least as long as shopButtons, since
@@ -128,13 +130,13 @@ public class Shop : MonoBehaviour {
     }
 
     public void shopButtonPressed(int id) {
-        // The comparison is strict, so a price exactly equal to the player's money cannot be
-        // bought.
-        if (playerMoney > itemPrices[start + id]) {
+        // A price exactly equal to the player's money can be bought.
+        int i = shownItems[id];
+        if (playerMoney >= itemPrices[i]) {
             // Adds one to the controller's inventory count at the position of the same prefab in
             // itemsInInventory; that prefab must be present there, or IndexOf returns -1.
-            ctrl.itemQuantities[Array.IndexOf(ctrl.itemsInInventory.ToArray(), itemsInShop[start + id])]++;
-            playerMoney -= itemPrices[start + id];
+            ctrl.itemQuantities[Array.IndexOf(ctrl.itemsInInventory.ToArray(), itemsInShop[i])]++;
+            playerMoney -= itemPrices[i];
         }
     }
 }

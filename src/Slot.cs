@@ -52,8 +52,8 @@ public class Slot : MonoBehaviour {
             inst.transform.localPosition = Vector3.Lerp(inst.transform.localPosition, finalPosition, 5.0f * Time.deltaTime);
         }
 
-        // This compares world position against a local target and needs an exact match.
-        if (transform.childCount != 0 && inst.transform.position == finalPosition && installing) {
+        // finalPosition is local, so the copy's local position is compared with it.
+        if (transform.childCount != 0 && inst.transform.localPosition == finalPosition && installing) {
             installing = false;
         }
 
@@ -161,7 +161,7 @@ public class Slot : MonoBehaviour {
     void OnGUI () {
         if (text != null)
         {
-            GUI.Box(new Rect(Input.mousePosition.x, (Input.mousePosition.y), 150, 20), text);
+            GUI.Box(new Rect(Input.mousePosition.x, (Screen.height - Input.mousePosition.y), 150, 20), text);
         }
     }
 }
