@@ -10,11 +10,6 @@ using static Game;
 /// </summary>
 public class JobTests
 {
-    static Text Label(string path)
-    {
-        return Get<Text>(path);
-    }
-
     [Fact]
     public void MainMenuOpensOptionsLoadsTheTutorialAndQuits()
     {
@@ -107,17 +102,17 @@ public class JobTests
     {
         Tutorial();
         Run("press I");
-        Assert.Equal("Standoff", Label("Canvas/Inventory/Slot 1/Text").text);
-        Assert.Equal("3", Label("Canvas/Inventory/Quantity 1").text);
-        Assert.Equal("4GB RAM", Label("Canvas/Inventory/Slot 9/Text").text);
+        Assert.Equal("Standoff", Get<Text>("Canvas/Inventory/Slot 1/Text").text);
+        Assert.Equal("3", Get<Text>("Canvas/Inventory/Quantity 1").text);
+        Assert.Equal("4GB RAM", Get<Text>("Canvas/Inventory/Slot 9/Text").text);
         Run("click Canvas/Inventory/Right");
-        Assert.Equal("ASUS P8P67", Label("Canvas/Inventory/Slot 1/Text").text);
+        Assert.Equal("ASUS P8P67", Get<Text>("Canvas/Inventory/Slot 1/Text").text);
         Run("click Canvas/Inventory/Left", "click Canvas/Inventory/Cooling");
-        Assert.Equal("Case Fan", Label("Canvas/Inventory/Slot 2/Text").text);
+        Assert.Equal("Case Fan", Get<Text>("Canvas/Inventory/Slot 2/Text").text);
         Assert.False(Find("Canvas/Inventory/Slot 3").activeSelf);
         Run("click Canvas/Inventory/Slot 2");
         Assert.Equal("Case Fan", Controller.selectedItem.GetComponent<ComponentPC>().Name);
-        Assert.Equal("Case Fan", Label("Canvas/HUD/Part Name").text);
+        Assert.Equal("Case Fan", Get<Text>("Canvas/HUD/Part Name").text);
         Assert.False(Find("Canvas/Inventory").activeSelf);
     }
 
@@ -131,12 +126,12 @@ public class JobTests
         Assert.True(Find("Canvas/Shop").activeSelf);
         Assert.False(Find("Canvas/Shop Prompt").activeSelf);
         Run("click Canvas/Shop/CPU");
-        Assert.Equal("Core i7-2600K", Label("Canvas/Shop/Item 1/Text").text);
+        Assert.Equal("Core i7-2600K", Get<Text>("Canvas/Shop/Item 1/Text").text);
         Assert.False(Find("Canvas/Shop/Item 2").activeSelf);
         Run("click Canvas/Shop/All", "click Canvas/Shop/Item 2");
         Assert.Equal(940, Get<Shop>("Shop Counter").playerMoney);
         Assert.Equal(2, Stock("PSU"));
-        Assert.Equal("$ 940", Label("Canvas/Shop/Money").text);
+        Assert.Equal("$ 940", Get<Text>("Canvas/Shop/Money").text);
         Run("press E");
         Assert.False(Find("Canvas/Shop").activeSelf);
     }

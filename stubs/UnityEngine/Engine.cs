@@ -37,10 +37,11 @@ namespace UnityEngine
         /// </summary>
         public static void Clear()
         {
-            foreach (GameObject go in objects.ToArray())
+            foreach (GameObject go in objects)
             {
-                End(go);
+                MarkDestroyed(go);
             }
+            objects.Clear();
             coroutines.Clear();
             destroying.Clear();
             pointed = hovered = pressed = null;
@@ -259,13 +260,18 @@ namespace UnityEngine
             }
         }
 
-        static void End(GameObject go)
+        static void MarkDestroyed(GameObject go)
         {
             go.destroyed = true;
             foreach (Component c in go.components)
             {
                 c.destroyed = true;
             }
+        }
+
+        static void End(GameObject go)
+        {
+            MarkDestroyed(go);
             objects.Remove(go);
             foreach (Transform child in go.transform.children)
             {
