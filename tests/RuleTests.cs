@@ -1,3 +1,5 @@
+using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 using static Game;
@@ -51,5 +53,31 @@ public class RuleTests
         Run("point Shop Counter", "press E", "click Canvas/Shop/Item 4");
         Assert.Equal(100, shop.playerMoney);
         Assert.Equal(1, Stock("ASUS P8P67_Final"));
+    }
+
+    [Fact]
+    public void RAMModuleStaysWhileAPinIsShut()
+    {
+        Tutorial();
+        Mount("Motherboard", "Case/Motherboard Slot");
+        Run("click " + Board + "/RAMSlot1 Pin 1", "click " + Board + "/RAMSlot1 Pin 2", "wait 1.1");
+        Mount("Memory", Board + "/RAMSlot1");
+        Run("wait 2.1", "press F1", "click Canvas/Mode Select/Unmount", "click " + Board + "/RAMSlot1/RAM(Clone)", "wait 1.1");
+        Assert.NotNull(Find(Board + "/RAMSlot1/RAM(Clone)"));
+        Assert.Equal(3, Stock("RAM"));
+        Run("click " + Board + "/RAMSlot1 Pin 1", "click " + Board + "/RAMSlot1 Pin 2", "wait 1.1", "click " + Board + "/RAMSlot1/RAM(Clone)", "wait 1.1");
+        Assert.Equal(0, Find(Board + "/RAMSlot1").transform.childCount);
+        Assert.Equal(4, Stock("RAM"));
+    }
+
+    [Fact]
+    public void TutorialStepTwelveKeepsGPUSlot2ShutWhileGPUSlot1IsEmpty()
+    {
+        Host.Start();
+        Run(File.ReadAllLines(Path.Combine(System.AppContext.BaseDirectory, "tutorial.txt")).Take(53).ToArray());
+        Assert.Equal(12, Get<Tutorial>("Player/Main Camera").step);
+        Run("click " + Board + "/GameObject/GPUSlot2");
+        Assert.Equal(0, Find(Board + "/GameObject/GPUSlot2").transform.childCount);
+        Assert.Equal(1, Stock("GPU"));
     }
 }

@@ -1,8 +1,11 @@
 // Stand-in for the Unity engine, written for this project: the player loop that the host drives, one
-// frame at a time, in Unity's order.
+// frame at a time, in Unity's order. Unity sets no order between the scripts of different objects;
+// this one sends Start, Update and OnGUI to the objects newest first, the components of one object
+// in the order they were added.
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using UnityEngine.SceneManagement;
 
@@ -49,7 +52,7 @@ namespace UnityEngine
 
         /// <summary>
         /// One frame: Start, mouse messages, Update, coroutines, bodies, OnGUI, then what was
-        /// destroyed goes.
+        /// destroyed goes. Start, Update and OnGUI go to the objects newest first.
         /// </summary>
         public static void Frame()
         {
@@ -199,7 +202,7 @@ namespace UnityEngine
         static List<MonoBehaviour> Scripts()
         {
             List<MonoBehaviour> scripts = new List<MonoBehaviour>();
-            foreach (GameObject go in objects)
+            foreach (GameObject go in Enumerable.Reverse(objects))
             {
                 foreach (Component c in go.components)
                 {
