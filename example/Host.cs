@@ -296,6 +296,10 @@ public static class Host
 
     static string Format(object value)
     {
+        if (value is Material m && m != null)
+        {
+            return m.name + " (" + Fields(typeof(Material).GetFields(BindingFlags.Public | BindingFlags.Instance), m) + ")";
+        }
         if (value is UnityEngine.Object o)
         {
             return o == null ? "null" : o.name;
