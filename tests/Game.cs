@@ -41,6 +41,14 @@ static class Game
         Run("click Canvas/Main Menu/Free Play", "press Q");
     }
 
+    /// <summary>
+    /// The lines of tutorial.txt, which plays the whole tutorial from the main menu.
+    /// </summary>
+    public static string[] TutorialScript()
+    {
+        return File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "tutorial.txt"));
+    }
+
     public static string Select(string category, int slot = 1)
     {
         return Run("press I", "click Canvas/Inventory/" + category, "click Canvas/Inventory/Slot " + slot);

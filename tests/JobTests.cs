@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -375,7 +374,7 @@ public class JobTests
     public void TutorialRunsItsEighteenStepsAndTAndQToggleAndEndIt()
     {
         Host.Start();
-        string[] lines = File.ReadAllLines(Path.Combine(System.AppContext.BaseDirectory, "tutorial.txt"));
+        string[] lines = TutorialScript();
         string output = Run(lines.Take(2).ToArray());
         Tutorial tutorial = Get<Tutorial>("Player/Main Camera");
         Assert.True(Find("Canvas/Tutorial/Step 1").activeSelf);

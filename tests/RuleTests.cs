@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -74,7 +73,7 @@ public class RuleTests
     public void TutorialStepTwelveKeepsGPUSlot2ShutWhileGPUSlot1IsEmpty()
     {
         Host.Start();
-        Run(File.ReadAllLines(Path.Combine(System.AppContext.BaseDirectory, "tutorial.txt")).Take(53).ToArray());
+        Run(TutorialScript().Take(53).ToArray());
         Assert.Equal(12, Get<Tutorial>("Player/Main Camera").step);
         Run("click " + Board + "/GameObject/GPUSlot2");
         Assert.Equal(0, Find(Board + "/GameObject/GPUSlot2").transform.childCount);
