@@ -48,7 +48,8 @@ public class MouseLook : MonoBehaviour {
             if(Input.GetAxis("LookAround")==0){
             	transform.localRotation = Quaternion.AngleAxis(rotationX, Vector3.up);
         	}
-			if(Input.GetAxis("LookUp")==0){
+			// The reset above drops the pitch that KeyLookUp applied, so it is applied again.
+			if(Input.GetAxis("LookAround")==0){
             	transform.localRotation *= Quaternion.AngleAxis(rotationY, Vector3.left);
         	}
 

@@ -312,10 +312,15 @@ public class JobTests
         Transform player = Find("Player").transform;
         Run("axis Vertical 1 1");
         Assert.InRange(player.position.z, 7.9f, 8.1f);
+        Transform view = Find("Player/Main Camera").transform;
         Run("axis Mouse X 6");
-        Assert.True(Vector3.Distance(Find("Player/Main Camera").transform.forward, Vector3.right) < 1e-3f);
+        Assert.True(Vector3.Distance(view.forward, Vector3.right) < 1e-3f);
         Run("axis LookUp 1 0.5");
         Assert.Equal(60f, Get<MouseLook>("Player/Main Camera").rotationY);
+        Assert.True(Vector3.Distance(view.forward, new Vector3(0.5f, 0.8660254f, 0)) < 1e-3f);
+        // The key turns the view 2 degrees and keeps its 60 degree tilt.
+        Run("axis LookAround 1");
+        Assert.InRange(view.forward.x, 0.49f, 0.5f);
         Run("axis Mouse ScrollWheel 1 1");
         Assert.Equal(30f, Get<Camera>("Player/Main Camera").fieldOfView);
         Run("axis Mouse ScrollWheel -0.1");
