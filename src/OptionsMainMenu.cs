@@ -22,6 +22,9 @@ public class OptionsMainMenu : MonoBehaviour
     public int width;
     public int refreshRateValue;
 
+    // The antialiasing entries, in order: off, 2x, 4x and 8x.
+    static readonly int[] aaSamples = { 0, 2, 4, 8 };
+
 
     /// <summary>
     /// The dropdowns start from the current settings. The width and height set here remain the
@@ -36,9 +39,7 @@ public class OptionsMainMenu : MonoBehaviour
         height = Screen.height;
 
         quality.value = QualitySettings.GetQualityLevel();
-        // This writes the antialiasing sample count straight in as a dropdown index, so it only
-        // lines up if the options list matches those counts.
-        aa.value = QualitySettings.antiAliasing;
+        aa.value = System.Array.IndexOf(aaSamples, QualitySettings.antiAliasing);
         fullscreen.isOn = Screen.fullScreen;
         if (QualitySettings.maxQueuedFrames > 0)
         {
@@ -60,7 +61,7 @@ public class OptionsMainMenu : MonoBehaviour
         QualitySettings.SetQualityLevel(quality.value);
 
         //AA
-        QualitySettings.antiAliasing = aa.value;
+        QualitySettings.antiAliasing = aaSamples[aa.value];
 
         //anisotropicFiltering
         if (anisotropicFiltering.isOn)

@@ -22,6 +22,9 @@ public class OptionsMenu : MonoBehaviour
     public int width;
     public int refreshRateValue;
 
+    // The antialiasing entries, in order: off, 2x, 4x and 8x.
+    static readonly int[] aaSamples = { 0, 2, 4, 8 };
+
     public Slider sens;
 
     public GameController ctrl;
@@ -39,7 +42,7 @@ public class OptionsMenu : MonoBehaviour
         height = Screen.height;
 
         quality.value = QualitySettings.GetQualityLevel();
-        aa.value = QualitySettings.antiAliasing;
+        aa.value = System.Array.IndexOf(aaSamples, QualitySettings.antiAliasing);
         fullscreen.isOn = Screen.fullScreen;
         if (QualitySettings.maxQueuedFrames > 0)
         {
@@ -66,7 +69,7 @@ public class OptionsMenu : MonoBehaviour
         QualitySettings.SetQualityLevel(quality.value);
 
         //AA
-        QualitySettings.antiAliasing = aa.value;
+        QualitySettings.antiAliasing = aaSamples[aa.value];
 
         //anisotropicFiltering
         if (anisotropicFiltering.isOn)

@@ -4,7 +4,7 @@ using Xunit;
 using static Game;
 
 /// <summary>
-/// The six slips that gave wrong results, each played through the start's scenes.
+/// The slips that gave wrong results, each played through the start's scenes.
 /// </summary>
 public class FixTests
 {
@@ -21,12 +21,14 @@ public class FixTests
     }
 
     [Fact]
-    public void TripleBufferingToggleShowsTheCurrentSetting()
+    public void TripleBufferingToggleAndAntialiasingDropdownShowTheCurrentSetting()
     {
         QualitySettings.maxQueuedFrames = 2;
+        QualitySettings.antiAliasing = 4;
         Host.Start();
         Run("click Canvas/Main Menu/Options");
         Assert.True(Get<Toggle>("Canvas/Options Menu/Triple Buffering").isOn);
+        Assert.Equal(2, Get<Dropdown>("Canvas/Options Menu/Antialiasing").value);
         QualitySettings.maxQueuedFrames = 0;
         Tutorial();
         Run("press Escape", "click Canvas/Pause Menu/Options");
@@ -34,6 +36,7 @@ public class FixTests
         Assert.False(toggle.isOn);
         Run("set Canvas/Options/Triple Buffering true", "click Canvas/Options/Apply");
         Assert.Equal(3, QualitySettings.maxQueuedFrames);
+        Assert.Equal(4, QualitySettings.antiAliasing);
     }
 
     [Fact]

@@ -32,7 +32,7 @@ public class JobTests
         Host.Start();
         Run("click Canvas/Main Menu/Options",
             "set Canvas/Options Menu/Quality 1",
-            "set Canvas/Options Menu/Antialiasing 4",
+            "set Canvas/Options Menu/Antialiasing 3",
             "set Canvas/Options Menu/Refresh Rate 1",
             "set Canvas/Options Menu/Resolution 2",
             "set Canvas/Options Menu/Triple Buffering true",
@@ -40,7 +40,7 @@ public class JobTests
             "set Canvas/Options Menu/Fullscreen false",
             "click Canvas/Options Menu/Apply");
         Assert.Equal(1, QualitySettings.GetQualityLevel());
-        Assert.Equal(4, QualitySettings.antiAliasing);
+        Assert.Equal(8, QualitySettings.antiAliasing);
         Assert.Equal(AnisotropicFiltering.Disable, QualitySettings.anisotropicFiltering);
         Assert.Equal(3, QualitySettings.maxQueuedFrames);
         Assert.Equal((1024, 768, false, 75), (Screen.width, Screen.height, Screen.fullScreen, Screen.refreshRate));
