@@ -363,10 +363,12 @@ public class GameController : MonoBehaviour {
         if (cablingMenuIsShowing) {
             ToggleCablingMenu();
         }
-        // Options hide the pause menu, so toggling here sets inGameMenuShowing back to false;
-        // paused is then cleared, which that toggle would otherwise leave true.
+        // Options hide the pause menu; it shows here only when this Escape press has just opened
+        // it, and is toggled back off. paused is then cleared, which the options leave true.
         if (optionsMenu.activeSelf) {
-            ToggleInGameMenu();
+            if (inGameMenuShowing) {
+                ToggleInGameMenu();
+            }
             paused = false;
             optionsMenu.SetActive(false);
         }
@@ -381,7 +383,7 @@ public class GameController : MonoBehaviour {
 
         //disable or show player info and cursor depending on whether paused
         if (paused || inventoryShowing || modeSelectMenuShowing || clipboardShowing || inGameMenuShowing 
-            || shop.shopIsShowing || cablingMenuIsShowing || instructionsMenuIsShowing) {
+            || shop.shopIsShowing || cablingMenuIsShowing || instructionsMenuIsShowing || optionsMenu.activeSelf) {
 
             Cursor.visible = true;
             Cursor.lockState = CursorLockMode.None;

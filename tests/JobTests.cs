@@ -94,6 +94,11 @@ public class JobTests
         Assert.False(Controller.paused || Cursor.visible);
         Assert.True(Find("Canvas/HUD").activeSelf);
         Assert.Contains(GUI.drawn, d => d.content == "Crosshair");
+        Run("press Escape", "click Canvas/Pause Menu/Options", "press I", "press I");
+        Assert.True(Cursor.visible);
+        Run("press I", "press Escape");
+        Assert.False(Find("Canvas/Pause Menu").activeSelf || Find("Canvas/Options").activeSelf || Find("Canvas/Inventory").activeSelf);
+        Assert.False(Controller.paused || Cursor.visible);
     }
 
     [Fact]
