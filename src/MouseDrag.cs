@@ -71,9 +71,8 @@ public class MouseDrag : MonoBehaviour {
             if (Physics.Raycast(ray, out hit) && hit.rigidbody) {
                 dragObj = hit.transform;
                 length = hit.distance; //distance of raycast from camera
-                // This body is made non-kinematic, while velocity is set on the hit object, which
-                // may be a different one.
-                GetComponent<Rigidbody>().isKinematic = false; 
+                // The hit body is made non-kinematic, so that the velocity set on it below moves it.
+                hit.rigidbody.isKinematic = false; 
                 installed = false;
             }
         }

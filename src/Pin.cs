@@ -17,8 +17,8 @@ public class Pin : MonoBehaviour {
 	}
 
 	void Update () {
-        // duration goes slightly below zero on the last frame, which ends the swing.
-        if (duration >= 0) {
+        // The swing runs while duration is above zero, so the pin rests at its default of zero.
+        if (duration > 0) {
             if (open)
             {
                 transform.RotateAround(rotPoint.transform.position, Vector3.forward * direction, speed * Time.deltaTime);

@@ -26,7 +26,7 @@ public class Scout2DrivesPin : MonoBehaviour {
             slot.transform.GetChild(0).GetComponent<ComponentPC>().canBeUninstalled = open;
         }
 
-        if (duration >= 0) {
+        if (duration > 0) {
             if (open)
             {
                 transform.RotateAround(rotPoint.transform.position, Vector3.up * direction, speed * Time.deltaTime);

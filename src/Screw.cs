@@ -15,7 +15,7 @@ public class Screw : MonoBehaviour {
 	void Update () {
 		if(rotating){
 			// A new coroutine starts every frame while rotating. The first one stops the screw
-			// after one second.
+			// after one second and ends the others.
 			StartCoroutine(StopRotation());
 			// Turns 200 degrees per second around its own up axis.
 			transform.RotateAround(transform.position, transform.up, Time.deltaTime*direction*200f);
@@ -25,5 +25,6 @@ public class Screw : MonoBehaviour {
 	IEnumerator StopRotation(){
 		yield return new WaitForSeconds(1f);
 		rotating = false;
+		StopAllCoroutines();
 	}
 }

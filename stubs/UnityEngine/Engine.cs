@@ -77,7 +77,7 @@ namespace UnityEngine
             Run("Update");
             foreach (Coroutine c in coroutines.ToArray())
             {
-                if (c.owner == null || !c.owner.gameObject.activeInHierarchy)
+                if (c.owner == null || !c.owner.gameObject.activeInHierarchy || !coroutines.Contains(c))
                 {
                     coroutines.Remove(c);
                 }
@@ -144,6 +144,11 @@ namespace UnityEngine
                 coroutines.Add(c);
             }
             return c;
+        }
+
+        internal static void StopCoroutines(MonoBehaviour owner)
+        {
+            coroutines.RemoveAll(c => c.owner == owner);
         }
 
         static bool Step(Coroutine c)
