@@ -39,7 +39,7 @@ public class Slot : MonoBehaviour {
                 transform.GetComponent<Collider>().enabled = true;
             }
 
-            if (transform.childCount != 0 && transform.GetComponent<Collider>().enabled) {
+            if ((transform.childCount != 0 || !canInstall) && transform.GetComponent<Collider>().enabled) {
                 transform.GetComponent<Collider>().enabled = false;
             }
         }

@@ -180,6 +180,8 @@ public class JobTests
         Mount("Motherboard", "Case/Motherboard Slot");
         Mount("CPU", Socket + "/CPUSlot");
         Assert.Equal(0, Find(Socket + "/CPUSlot").transform.childCount);
+        Run("click " + Socket + "/Shield", "wait 5.1", "click " + Socket + "/Shield", "wait 5.1", "click " + Socket + "/CPUSlot");
+        Assert.Equal(0, Find(Socket + "/CPUSlot").transform.childCount);
         Run("click " + Socket + "/Shield", "wait 2.5");
         LGASlot lga = Get<LGASlot>(Socket + "/Shield");
         Assert.True(lga.opening && !lga.open && lga.shieldTimer > 0);
