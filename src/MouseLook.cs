@@ -45,11 +45,10 @@ public class MouseLook : MonoBehaviour {
             KeyLookAround();
             KeyLookUp();
 
+            // Without the look-around key the rotation is rebuilt from the yaw, which drops the
+            // pitch that KeyLookUp applied, so the pitch is applied again.
             if(Input.GetAxis("LookAround")==0){
             	transform.localRotation = Quaternion.AngleAxis(rotationX, Vector3.up);
-        	}
-			// The reset above drops the pitch that KeyLookUp applied, so it is applied again.
-			if(Input.GetAxis("LookAround")==0){
             	transform.localRotation *= Quaternion.AngleAxis(rotationY, Vector3.left);
         	}
 
