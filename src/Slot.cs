@@ -86,7 +86,7 @@ public class Slot : MonoBehaviour {
             installing = true;
             // Id records the inventory index of the prefab that was installed.
             inst.GetComponent<ComponentPC>().Id = controller.itemsInInventory.IndexOf(part);
-            finalPosition = new Vector3(0, 0, 0);
+            finalPosition = Vector3.zero;
             part = null;
         }
 
