@@ -5,7 +5,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// The two classes that the first commit was missing, each on the few objects it needs.
+/// AssemblyPlatform and CablesToComponents, each on the few objects it needs.
 /// </summary>
 public class ScriptTests
 {

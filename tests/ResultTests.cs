@@ -4,9 +4,9 @@ using Xunit;
 using static Game;
 
 /// <summary>
-/// The slips that gave wrong results, each played through the start's scenes.
+/// Results of the jobs that their own tests do not check, each played through the start's scenes.
 /// </summary>
-public class FixTests
+public class ResultTests
 {
     [Fact]
     public void InfoBoxesSitAtTheCursorMeasuredFromTheTop()
