@@ -22,8 +22,8 @@ public class OptionsMainMenu : MonoBehaviour
     public int width;
     public int refreshRateValue;
 
-    // The antialiasing entries, in order: off, 2x, 4x and 8x.
-    static readonly int[] aaSamples = { 0, 2, 4, 8 };
+    // The antialiasing entries, in order: off, 2x, 4x and 8x; OptionsMenu uses them too.
+    internal static readonly int[] aaSamples = { 0, 2, 4, 8 };
 
 
     /// <summary>

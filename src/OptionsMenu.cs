@@ -22,9 +22,6 @@ public class OptionsMenu : MonoBehaviour
     public int width;
     public int refreshRateValue;
 
-    // The antialiasing entries, in order: off, 2x, 4x and 8x.
-    static readonly int[] aaSamples = { 0, 2, 4, 8 };
-
     public Slider sens;
 
     public GameController ctrl;
@@ -42,7 +39,7 @@ public class OptionsMenu : MonoBehaviour
         height = Screen.height;
 
         quality.value = QualitySettings.GetQualityLevel();
-        aa.value = System.Array.IndexOf(aaSamples, QualitySettings.antiAliasing);
+        aa.value = System.Array.IndexOf(OptionsMainMenu.aaSamples, QualitySettings.antiAliasing);
         fullscreen.isOn = Screen.fullScreen;
         if (QualitySettings.maxQueuedFrames > 0)
         {
@@ -69,7 +66,7 @@ public class OptionsMenu : MonoBehaviour
         QualitySettings.SetQualityLevel(quality.value);
 
         //AA
-        QualitySettings.antiAliasing = aaSamples[aa.value];
+        QualitySettings.antiAliasing = OptionsMainMenu.aaSamples[aa.value];
 
         //anisotropicFiltering
         if (anisotropicFiltering.isOn)
